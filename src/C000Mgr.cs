@@ -16,8 +16,7 @@ public class C000Mgr : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// itemKbn is always 0 here, so only the first branch runs; setRoomInfo does not set
-		// itemKbn.
+		// Starts closed; setRoomInfo then sets itemKbn from the saved game.
 		itemKbn = 0;
 		if(itemKbn == 0)
 		{
@@ -49,15 +48,18 @@ public class C000Mgr : MonoBehaviour {
 			// Once the soap item state is nonzero it has been taken, so the box shows empty.
 			if(mgr.itemDic[GameMgr.ITEM_SOAP] != 0)
 			{
+				itemKbn = 2;
 				roomBtn.gameObject.SetActive(false);
 				eventBtn.gameObject.SetActive(false);
 				image.sprite  = itemImageList[2];
 			}else{
+				itemKbn = 1;
 				roomBtn.gameObject.SetActive(false);
 				eventBtn.gameObject.SetActive(true);
 				image.sprite  = itemImageList[1];
 			}
 		}else{
+			itemKbn = 0;
 			roomBtn.gameObject.SetActive(true);
 			eventBtn.gameObject.SetActive(false);
 			image.sprite  = itemImageList[0];

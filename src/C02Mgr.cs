@@ -53,7 +53,6 @@ public class C02Mgr : MonoBehaviour {
 				roomImage.sprite = roomImageList[0];
 				
 			} else {
-				// The C02 flag is read here, but this class never writes it.
 				if(PlayerPrefs.GetInt("C02",0) == 1){
 
 					leftBtn.gameObject.SetActive(false);
@@ -184,6 +183,7 @@ public class C02Mgr : MonoBehaviour {
 
 		if(answer == "122112"){
 
+			PlayerPrefs.SetInt("C02",1);
 			mgr.playSE(5);
 			leftBtn.gameObject.SetActive(false);
 			rightBtn.gameObject.SetActive(false);
