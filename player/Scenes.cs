@@ -16,7 +16,7 @@ public static class Scenes
 		title.loadImage = Picture("loading cover", canvas);
 		title.initText = Enumerable.Range(1, 6).Select(line => Label("intro line " + line, canvas)).ToArray();
 		title.skipBtn = Btn("skip", canvas, false);
-		title.loadText = Label("Loading", canvas, false);
+		title.loadText = Label("loading text", canvas, false);
 	}
 
 	public static void EndingScene()
@@ -30,7 +30,7 @@ public static class Scenes
 		ending.endBtn = Node("ending buttons", canvas);
 		foreach (string button in new[] { "store", "series", "title", "more games" }) Btn(button, ending.endBtn);
 		ending.loadImage = Picture("loading cover", canvas, false);
-		ending.loadText = Label("Loading", canvas, false);
+		ending.loadText = Label("loading text", canvas, false);
 	}
 
 	// The room managers sit on objects of their own, made before GameMgr's, so that they start
