@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class iTween
 {
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { loop }
 
 	internal static readonly List<iTween> tweens = new List<iTween>();
 
