@@ -36,7 +36,7 @@ public class C10Mgr : MonoBehaviour {
 			jyaguti2.gameObject.SetActive(false);
 
 			// Once key1 has been granted, the water button stays hidden.
-			if(mgr.itemDic["key1"]==1){
+			if(mgr.itemDic["key1"]!=0){
 				Debug.Log("c3");
 				waterBtn.gameObject.SetActive(false);
 			}else {
@@ -107,6 +107,7 @@ public class C10Mgr : MonoBehaviour {
 
 						mgr.updateValue("key1", 1);
 
+						waterFlg = false;
 						jyaguti1.gameObject.SetActive(true);
 						jyaguti2.gameObject.SetActive(false);
 						waterBtn.gameObject.SetActive(false);
