@@ -73,6 +73,11 @@ public class EndingMgr : MonoBehaviour {
 		interstitial.LoadAd(request);
 	}
 
+	// The interstitial left loaded when the scene unloads is released with it.
+	void OnDestroy(){
+		this.interstitial.Destroy();
+	}
+
 	public void Complete(){
 		Debug.Log("a");
 		this.seKey.PlayOneShot (this.seKey.clip);

@@ -71,11 +71,12 @@ namespace UnityEngine
 			if (pending != null) LoadPending();
 		}
 
-		// Drops every object of the old scene, builds the new one and runs Awake.
+		// Drops every object of the old scene (OnDestroy first), builds the new one and runs Awake.
 		private static void LoadPending()
 		{
 			string scene = pending;
 			pending = null;
+			foreach (MonoBehaviour behaviour in behaviours.ToArray()) Send(behaviour, "OnDestroy");
 			objects.Clear();
 			behaviours.Clear();
 			invokes.Clear();
