@@ -100,11 +100,11 @@ public class GameMgr : MonoBehaviour {
 		float ratio = width / 640.0f;
 		
 		// 画面幅
-		float tmep = 1136 * ratio - height;
+		float heightDiff = 1136 * ratio - height;
 		
 		// 上端
-		mainRoot.transform.localPosition = new Vector3 (0, tmep/2, 0);
-		Debug.Log("sabun " + tmep/2 + "scale " + ratio);
+		mainRoot.transform.localPosition = new Vector3 (0, heightDiff/2, 0);
+		Debug.Log("sabun " + heightDiff/2 + "scale " + ratio);
 
 		// Maps each item key to its sprite index in itemImageList; the order must match that
 		// array.
@@ -122,14 +122,14 @@ public class GameMgr : MonoBehaviour {
 		initSetUp();
 
 		// 画面範囲
-		Vector2 tap = new Vector2(0f,60f);
+		Vector2 offset = new Vector2(0f,60f);
 
 
 		for(int i = 0 ; i < canvasList.Length ; ++i)
 		{
 			RectTransform crt = canvasList[i].GetComponent<RectTransform>();
 
-			crt.anchoredPosition = tap;
+			crt.anchoredPosition = offset;
 
 			// 初期部屋のみアクティブ
 			GameObject go = canvasList[i]; 
@@ -148,11 +148,9 @@ public class GameMgr : MonoBehaviour {
 			// itemNumDic or the lookup throws.
 			if(havingArray[i] == string.Empty)
 			{
-				Image temp = havingImageList[i];
-				temp.gameObject.SetActive(false);
+				havingImageList[i].gameObject.SetActive(false);
 			}else{
-				Image temp = havingImageList[i];
-				temp.sprite = itemImageList[itemNumDic[havingArray[i]]];
+				havingImageList[i].sprite = itemImageList[itemNumDic[havingArray[i]]];
 
 			}
 		}
@@ -185,32 +183,32 @@ public class GameMgr : MonoBehaviour {
 	{
 		// Saved item states in fixed order key1..ruler; int.Parse throws if an entry is not a
 		// number, and fewer than eight entries throws on indexing.
-		string aa = PlayerPrefs.GetString("ITEM","0,0,0,0,0,0,0,0");
-		string[] temp = aa.Split(',');
+		string itemInfo = PlayerPrefs.GetString("ITEM","0,0,0,0,0,0,0,0");
+		string[] itemStates = itemInfo.Split(',');
 
 		// Five comma-separated slot keys; the default of four commas yields five empty slots.
-		string bb = PlayerPrefs.GetString("HAVING",",,,,");
-		string[] temp2 = bb.Split(',');
+		string havingInfo = PlayerPrefs.GetString("HAVING",",,,,");
+		string[] havingKeys = havingInfo.Split(',');
 
 		Debug.Log("ITEM " + PlayerPrefs.GetString("ITEM","0,0,0,0,0,0,0,0"));
 		Debug.Log("HAVE " + PlayerPrefs.GetString("HAVING",",,,,"));
 		
 		itemDic = new Dictionary<string, int>();
-		itemDic.Add(ITEM_KEY1,int.Parse(temp[0]));
-		itemDic.Add(ITEM_KEY2,int.Parse(temp[1]));
-		itemDic.Add(ITEM_JYAGUTI,int.Parse(temp[2]));
-		itemDic.Add(ITEM_BIN,int.Parse(temp[3]));
-		itemDic.Add(ITEM_DRIVER1,int.Parse(temp[4]));
-		itemDic.Add(ITEM_DRIVER2,int.Parse(temp[5]));
-		itemDic.Add(ITEM_SOAP,int.Parse(temp[6]));
-		itemDic.Add(ITEM_RULER,int.Parse(temp[7]));
+		itemDic.Add(ITEM_KEY1,int.Parse(itemStates[0]));
+		itemDic.Add(ITEM_KEY2,int.Parse(itemStates[1]));
+		itemDic.Add(ITEM_JYAGUTI,int.Parse(itemStates[2]));
+		itemDic.Add(ITEM_BIN,int.Parse(itemStates[3]));
+		itemDic.Add(ITEM_DRIVER1,int.Parse(itemStates[4]));
+		itemDic.Add(ITEM_DRIVER2,int.Parse(itemStates[5]));
+		itemDic.Add(ITEM_SOAP,int.Parse(itemStates[6]));
+		itemDic.Add(ITEM_RULER,int.Parse(itemStates[7]));
 
 		havingArray = new string[5];
 		// Copies only as many entries as the saved string has; more than five throws, and fewer
 		// leave the rest null rather than empty.
-		for( int i = 0 ; i < temp2.Length ; ++i)
+		for( int i = 0 ; i < havingKeys.Length ; ++i)
 		{
-			havingArray[i] = temp2[i];
+			havingArray[i] = havingKeys[i];
 		}
 
 		// Rooms read itemDic while restoring their state, so itemDic must be filled first.
@@ -280,12 +278,11 @@ public class GameMgr : MonoBehaviour {
 		}else if(index == 2){
 
 			Debug.Log(road);
-			// Back button: layer is the parent road, tempRoad is unused.
+			// Back button: layer is the parent road.
 			int layer = road / 10;
-			int tempRoad = road%10 -1;
 			
-			GameObject[] ttt = getBackList(layer);
-			foreach(GameObject go in ttt)
+			GameObject[] backList = getBackList(layer);
+			foreach(GameObject go in backList)
 			{
 				go.gameObject.SetActive(false);
 			}
@@ -424,8 +421,7 @@ public class GameMgr : MonoBehaviour {
 				{
 					itemDetailSp.sprite = soapImageList[soapCount];
 				}else{
-					Image bbb = havingImageList[selectedItem];
-					itemDetailSp.sprite = bbb.sprite;
+					itemDetailSp.sprite = havingImageList[selectedItem].sprite;
 				}
 				itemDetailWindow.gameObject.SetActive(true);
 			}else{
@@ -436,9 +432,9 @@ public class GameMgr : MonoBehaviour {
 				// 鍵表示
 				selectedSp.gameObject.SetActive(true);
 				// Slots are 128 units apart starting at -256, so slots 0..4 sit at -256..256.
-				Vector3 tap = new Vector3(-256+128*index,-318f,0);
+				Vector3 position = new Vector3(-256+128*index,-318f,0);
 				RectTransform rt = this.selectedSp.GetComponent<RectTransform>();
-				rt.localPosition = tap;
+				rt.localPosition = position;
 			}
 		}
 	}
@@ -543,8 +539,7 @@ public class GameMgr : MonoBehaviour {
 			// あるか検索
 			for(int i = 0 ; i < havingArray.Length ; ++i)
 			{
-				string temp = havingArray[i];
-				if( temp == key)
+				if( havingArray[i] == key)
 				{
 					havingArray[i] = string.Empty;
 					havingImageList[i].gameObject.SetActive(false);
@@ -598,8 +593,7 @@ public class GameMgr : MonoBehaviour {
 			{
 				if(havingArray[i] == ITEM_SOAP)
 				{
-					Image temp = havingImageList[i];
-					temp.sprite = soapImageList[soapCount];
+					havingImageList[i].sprite = soapImageList[soapCount];
 					break;
 				}
 			}
