@@ -38,10 +38,10 @@ public class TitleMgr : MonoBehaviour {
 		float ratio = width / 640.0f;
 		
 		// 画面幅
-		float temp = 960 * ratio;
+		float layoutHeight = 960 * ratio;
 		
 		// アイコン広告
-		if( height - temp > 90)
+		if( height - layoutHeight > 90)
 		{
 			Debug.Log("aaaaaaaaaaaaaaaaaaaaaaa in");
 			Debug.Log("unity aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa1");
@@ -58,7 +58,7 @@ public class TitleMgr : MonoBehaviour {
 			
 			// Icon size is 1.1 times the spare height, capped at one fifth of the width so five
 			// fit.
-			int icon = (int)((height - temp) * 1.1);
+			int icon = (int)((height - layoutHeight) * 1.1);
 			if( icon > width / count){
 				icon = width / count ;
 			}
@@ -93,9 +93,9 @@ public class TitleMgr : MonoBehaviour {
 		loadImage.gameObject.GetComponent<Image>().color =  new Color(1.0f, 1.0f, 1.0f, 0.0f);
 		for(int i = 0 ; i < initText.Length ; ++i)
 		{
-			Text tt = initText[i];
-			tt.gameObject.SetActive(false);
-			tt.gameObject.GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
+			Text text = initText[i];
+			text.gameObject.SetActive(false);
+			text.gameObject.GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 		}
 	
 	}
@@ -194,10 +194,10 @@ public class TitleMgr : MonoBehaviour {
 		
 		// Cycles the dots of the loading text every 3 s through setText.
 		iTween.ValueTo(this.gameObject,iTween.Hash("from",0,"to",4,"time",3,"looptype",iTween.LoopType.loop,"onupdate","setText"));
-		StartCoroutine("aaa");
+		StartCoroutine("loadPlayScene");
 	}
 
-	private IEnumerator aaa()
+	private IEnumerator loadPlayScene()
 	{
 		AsyncOperation async = Application.LoadLevelAsync("PlayScene");
 
