@@ -39,7 +39,7 @@ public class EndingMgr : MonoBehaviour {
 		// stays hidden until Complete.
 		for(int i = 0; i < this.endText.Length-1; i++){
 			this.endText[i].gameObject.SetActive(true);
-			this.endText[i].gameObject.gameObject.GetComponent<Text>().color = new Color(1.0f,1.0f,1.0f,0.0f);
+			this.endText[i].gameObject.GetComponent<Text>().color = new Color(1.0f,1.0f,1.0f,0.0f);
 		}
 		this.endText[this.endText.Length-1].gameObject.SetActive(false);
 
@@ -47,12 +47,12 @@ public class EndingMgr : MonoBehaviour {
 		// fades silently. The handlers use indices 0–5, so endText needs at least six entries.
 		// Each line fades for 2 s, starting 2.5 s after the previous one. The sixth starts at 12.5
 		// s and ends at 14.5 s.
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", (float)0.0f, "to", (float)1.0f, "time", (float)2.0f, "onupdate", "textAlpha1"));
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", (float)0.0f, "to", (float)1.0f, "time", (float)2.0f, "delay", (float)2.5f, "onupdate", "textAlpha2"));
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", (float)0.0f, "to", (float)1.0f, "time", (float)2.0f, "delay", (float)5.0f, "onupdate", "textAlpha3"));
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", (float)0.0f, "to", (float)1.0f, "time", (float)2.0f, "delay", (float)7.5f, "onupdate", "textAlpha4"));
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", (float)0.0f, "to", (float)1.0f, "time", (float)2.0f, "delay", (float)10.0f, "onupdate", "textAlpha5"));
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", (float)0.0f, "to", (float)1.0f, "time", (float)2.0f, "delay", (float)12.5f, "onupdate", "textAlpha6", "oncomplete", "Complete"));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 2.0f, "onupdate", "textAlpha1"));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 2.0f, "delay", 2.5f, "onupdate", "textAlpha2"));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 2.0f, "delay", 5.0f, "onupdate", "textAlpha3"));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 2.0f, "delay", 7.5f, "onupdate", "textAlpha4"));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 2.0f, "delay", 10.0f, "onupdate", "textAlpha5"));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0.0f, "to", 1.0f, "time", 2.0f, "delay", 12.5f, "onupdate", "textAlpha6", "oncomplete", "Complete"));
 	}
 
 	/// <summary>
