@@ -34,24 +34,22 @@ public class C0000Mgr : MonoBehaviour {
 		selectArray = new int[6];
 		for(int i = 0 ; i < btnList.Length ; ++i)
 		{
-			Button cb = btnList[i];
-			cb.image.sprite = btnImageList[0];
+			btnList[i].image.sprite = btnImageList[0];
 		}
 	}
 
 	// ボタン押下でボタン状態を更新
 	public void PushBtn(int index)
 	{
-		int tempIndex = selectArray[index];
-		tempIndex++;
+		int selectKbn = selectArray[index];
+		selectKbn++;
 		// Each press advances the dial, wrapping after the last sprite.
-		if( tempIndex == btnImageList.Length)
+		if( selectKbn == btnImageList.Length)
 		{
-			tempIndex = 0;
+			selectKbn = 0;
 		}
-		selectArray[index] = tempIndex;
-		Button cb = btnList[index];
-		cb.image.sprite = btnImageList[tempIndex];
+		selectArray[index] = selectKbn;
+		btnList[index].image.sprite = btnImageList[selectKbn];
 
 		if(checkAnswer())
 		{
@@ -76,16 +74,16 @@ public class C0000Mgr : MonoBehaviour {
 	private bool checkAnswer()
 	{
 		// 正解
-		string temp = string.Format("{0}{1}{2}{3}{4}{5}",
+		string answer = string.Format("{0}{1}{2}{3}{4}{5}",
 		             selectArray[0],
 		             selectArray[1],
 		             selectArray[2],
 		             selectArray[3],
 		             selectArray[4],
 		             selectArray[5]);
-		Debug.Log(temp);
+		Debug.Log(answer);
 		// Concatenated dial states; the lock opens only on this exact sequence.
-		if( temp == "534120")
+		if( answer == "534120")
 		{
 			return true;
 		}else{

@@ -160,8 +160,7 @@ public class C02Mgr : MonoBehaviour {
 	private void setArray(int index){
 
 		for(int a=0;a<selectedArray.Length-1;a++){
-			int nextvalue = selectedArray[a+1];
-			selectedArray[a] = nextvalue;
+			selectedArray[a] = selectedArray[a+1];
 		}
 
 		selectedArray[selectedArray.Length-1] = index;
