@@ -190,8 +190,8 @@ public class GameMgr : MonoBehaviour {
 		string havingInfo = PlayerPrefs.GetString("HAVING",",,,,");
 		string[] havingKeys = havingInfo.Split(',');
 
-		Debug.Log("ITEM " + PlayerPrefs.GetString("ITEM","0,0,0,0,0,0,0,0"));
-		Debug.Log("HAVE " + PlayerPrefs.GetString("HAVING",",,,,"));
+		Debug.Log("ITEM " + itemInfo);
+		Debug.Log("HAVE " + havingInfo);
 		
 		itemDic = new Dictionary<string, int>();
 		itemDic.Add(ITEM_KEY1,int.Parse(itemStates[0]));
